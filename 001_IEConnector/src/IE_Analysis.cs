@@ -54,7 +54,7 @@ namespace IE_Connector
 
             foreach (PluginInfo pi in pluginList)
             {
-                PlugableObject pObj = m_pManager.AcquirePlugin(pi);
+                PlugableObject pObj = m_pManager.AcquirePlugin(pi, null);
                 // A plugin that cannot be loaded, or that yields no worker, is skipped without a
                 // tab, so the remaining plugins still appear.
                 if (pObj == null)

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using SHDocVw;
 using mshtml;
@@ -99,6 +100,25 @@ namespace IE_Connector
             InitializeComponent();
 
             RefreshIE();
+        }
+
+        private void RefreshIE()
+        {
+            List<IE_Proxy> proxies = new List<IE_Proxy>();
+
+            foreach (InternetExplorer ie in new ShellWindows())
+            {
+                if (!Path.GetFileNameWithoutExtension(ie.FullName).ToLower().Equals(IE_APP))
+                    continue;
+
+                IE_Proxy proxy = new IE_Proxy(ie);
+                proxy.OnIEQuit += new EventHandler(proxy_OnIEQuit);
+                ((HTMLWindowEvents2_Event)proxy.HtmlWin2).onload += new HTMLWindowEvents2_onloadEventHandler(ie_doc_onload);
+
+                proxies.Add(proxy);
+            }
+
+            combIEList.DataSource = proxies;
         }
 
         private void ie_doc_onload(IHTMLEventObj pEvtObj)

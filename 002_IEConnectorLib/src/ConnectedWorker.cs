@@ -51,6 +51,21 @@ namespace IE_Connector.Lib
             m_msgFlag.FormatFlags = StringFormatFlags.NoClip;
         }
  
+        public void AttachIE(IE_Proxy proxy)
+        {
+            m_ieProxy = proxy;
+
+            HTMLWindowEvents2_Event winEvents = proxy.HtmlWin2 as HTMLWindowEvents2_Event;
+            winEvents.onload += new HTMLWindowEvents2_onloadEventHandler(ie_onload);
+            winEvents.onunload += new HTMLWindowEvents2_onunloadEventHandler(ie_onunload);
+        }
+
+        public void OnFormClosing()
+        {
+            if (FormClosing != null)
+                FormClosing(this, EventArgs.Empty);
+        }
+
         public virtual void WorkerSelected()
         {
 

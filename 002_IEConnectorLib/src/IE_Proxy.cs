@@ -42,6 +42,21 @@ namespace IE_Connector.Lib
         private IHTMLWindow4 m_htmlWin4;
 
 
+        public IE_Proxy(InternetExplorer ie)
+        {
+            m_ie = ie;
+
+            m_htmlDoc2 = ie.Document as IHTMLDocument2;
+            m_htmlDoc3 = ie.Document as IHTMLDocument3;
+            m_htmlDoc4 = ie.Document as IHTMLDocument4;
+            m_htmlDoc5 = ie.Document as IHTMLDocument5;
+
+            m_htmlWin2 = m_htmlDoc2.parentWindow;
+            m_htmlWin3 = m_htmlWin2 as IHTMLWindow3;
+            m_htmlWin4 = m_htmlWin2 as IHTMLWindow4;
+
+            m_ie.OnQuit += new DWebBrowserEvents2_OnQuitEventHandler(m_ie_OnQuit);
+        }
 
         private void m_ie_OnQuit()
         {

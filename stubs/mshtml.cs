@@ -146,9 +146,11 @@ namespace mshtml
             get { return m_page.DocumentNode.Descendants().Where(n => n.NodeType == HtmlNodeType.Element); }
         }
 
-        HTMLElementCollection Collect(Func<HtmlNode, bool> match)
+        /// <summary>The elements among the nodes, as a collection.</summary>
+        internal HTMLElementCollection Collect(IEnumerable<HtmlNode> nodes)
         {
-            return new HTMLElementCollection(Elements.Where(match).Select(n => (IHTMLElement)Wrap(n)).ToList());
+            return new HTMLElementCollection(nodes.Where(n => n.NodeType == HtmlNodeType.Element)
+                .Select(n => (IHTMLElement)Wrap(n)).ToList());
         }
 
         public string title
@@ -174,12 +176,12 @@ namespace mshtml
 
         public IHTMLElementCollection getElementsByTagName(string v)
         {
-            return Collect(n => string.Equals(n.Name, v, StringComparison.OrdinalIgnoreCase));
+            return Collect(Elements.Where(n => string.Equals(n.Name, v, StringComparison.OrdinalIgnoreCase)));
         }
 
         public IHTMLElementCollection getElementsByName(string v)
         {
-            return Collect(n => n.GetAttributeValue("name", null) == v);
+            return Collect(Elements.Where(n => n.GetAttributeValue("name", null) == v));
         }
 
         public IHTMLElement getElementById(string v)
@@ -249,14 +251,7 @@ namespace mshtml
             set { m_node.Id = value; }
         }
 
-        public object children
-        {
-            get
-            {
-                return new HTMLElementCollection(m_node.ChildNodes.Where(n => n.NodeType == HtmlNodeType.Element)
-                    .Select(n => (IHTMLElement)m_doc.Wrap(n)).ToList());
-            }
-        }
+        public object children { get { return m_doc.Collect(m_node.ChildNodes); } }
 
         public void setAttribute(string strAttributeName, object AttributeValue, int lFlags)
         {

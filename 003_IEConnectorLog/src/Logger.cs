@@ -63,10 +63,14 @@ namespace IE_Connector.Log
         /// </summary>
         public static void Finish()
         {
-            if (s_swLog != null)
+            lock (s_ojbLockThis)
             {
-                s_swLog.Flush();
-                s_swLog.Close();
+                if (s_swLog != null)
+                {
+                    s_swLog.Flush();
+                    s_swLog.Close();
+                    s_swLog = null;
+                }
             }
 
             if (s_Timer != null)
@@ -83,7 +87,7 @@ namespace IE_Connector.Log
         {
             lock (s_ojbLockThis)
             {
-                // Before Init has opened a file, entries are dropped without error.
+                // Before Init has opened a file, or after Finish, entries are dropped without error.
                 if (s_swLog == null)
                 {
                     return;

@@ -20,6 +20,8 @@ namespace IE_Connector.Plugin.NodeNavigator
 
         private IHTMLElement m_eleSaved = null;
         private Object m_objSevedColor = null;
+        // Counts GenerateTree calls; a posted rebuild runs only if no later call has been made.
+        private int m_iTreeCall = 0;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -33,9 +35,12 @@ namespace IE_Connector.Plugin.NodeNavigator
         {
             // Runs on the UI thread through BeginInvoke; the worker thread only posts the call and
             // returns at once.
+            int iCall = ++m_iTreeCall;
             AddNode addMethod = (ele) =>
             {
-                // Clearing first means each call replaces the tree, so the last posted call wins.
+                // The threads may post out of order, so only the latest call rebuilds the tree.
+                if (iCall != m_iTreeCall)
+                    return;
                 this.Nodes.Clear();
                 DOMTreeNode node = new DOMTreeNode(ele);
                 this.Nodes.Add(node);
@@ -54,8 +59,11 @@ namespace IE_Connector.Plugin.NodeNavigator
         public void GenerateTree(IHTMLElementCollection treeEles)
         {
             // Each matched element becomes its own root node with its direct children loaded.
+            int iCall = ++m_iTreeCall;
             AddNodes addMethod = (eles) =>
             {
+                if (iCall != m_iTreeCall)
+                    return;
                 this.Nodes.Clear();
                 foreach (IHTMLElement ele in eles)
                 {

@@ -126,6 +126,9 @@ namespace IE_Connector
             {
                 components.Dispose();
             }
+            // Closed by hand before IE quits: the proxy must not keep this window alive.
+            if (disposing && m_ieProxy != null)
+                m_ieProxy.OnIEQuit -= new EventHandler(m_ieProxy_OnIEQuit);
 
             base.Dispose(disposing);
         }

@@ -117,13 +117,14 @@ namespace IE_Connector.Lib
             {
                 m_msgFont.Dispose();
                 m_msgFlag.Dispose();
-            }
-            // The IE window outlives this worker, so its page events must let go of it.
-            if (disposing && m_ieProxy != null)
-            {
-                HTMLWindowEvents2_Event winEvents = m_ieProxy.HtmlWin2 as HTMLWindowEvents2_Event;
-                winEvents.onload -= new HTMLWindowEvents2_onloadEventHandler(ie_onload);
-                winEvents.onunload -= new HTMLWindowEvents2_onunloadEventHandler(ie_onunload);
+
+                // The IE window outlives this worker, so its page events must let go of it.
+                if (m_ieProxy != null)
+                {
+                    HTMLWindowEvents2_Event winEvents = m_ieProxy.HtmlWin2 as HTMLWindowEvents2_Event;
+                    winEvents.onload -= new HTMLWindowEvents2_onloadEventHandler(ie_onload);
+                    winEvents.onunload -= new HTMLWindowEvents2_onunloadEventHandler(ie_onunload);
+                }
             }
             base.Dispose(disposing);
         }

@@ -1,6 +1,6 @@
 /*
  * Hosts one tab per plugin worker for a single attached Internet Explorer window. The caller sets
- * IE_Proxy and then calls InitAyalysis. That method asks PluginManager for each configured plugin
+ * IE_Proxy and then calls InitAnalysis. That method asks PluginManager for each configured plugin
  * and its ConnectedWorker, gives the worker the proxy and docks it in its own tab. Workers are
  * found again only as the sole control of a tab page, which is how selection and closing reach
  * them. The window closes itself when the IE window quits.
@@ -38,7 +38,7 @@ namespace IE_Connector
             m_pManager = new PluginManager();
         }
 
-        internal void InitAyalysis()
+        internal void InitAnalysis()
         {
             // IE ........
             m_ieProxy.OnIEQuit += new EventHandler(m_ieProxy_OnIEQuit);

@@ -166,10 +166,10 @@ namespace IE_Connector
 
             IE_Analysis analysis = new IE_Analysis();
             analysis.Text = ieProxy.HtmlDoc2.title;
-            // The proxy must be set before InitAyalysis, which subscribes to its quit event and
+            // The proxy must be set before InitAnalysis, which subscribes to its quit event and
             // hands it to every plugin worker.
             analysis.IE_Proxy = ieProxy;
-            analysis.InitAyalysis();
+            analysis.InitAnalysis();
 
             analysis.Show();
         }

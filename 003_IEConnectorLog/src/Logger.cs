@@ -34,7 +34,7 @@ namespace IE_Connector.Log
         static private string s_sLogDir = string.Empty;
         static private StreamWriter s_swLog = null;
         static private DateTime s_dtLogDate = DateTime.Now;
-        static private object s_ojbLockThis = new object();
+        static private object s_objLockThis = new object();
 
         static private Timer s_Timer = null;
 
@@ -63,7 +63,7 @@ namespace IE_Connector.Log
         /// </summary>
         public static void Finish()
         {
-            lock (s_ojbLockThis)
+            lock (s_objLockThis)
             {
                 if (s_swLog != null)
                 {
@@ -85,7 +85,7 @@ namespace IE_Connector.Log
         /// <param name="oMsg">로그 내용</param>
         public static void Log(object oMsg)
         {
-            lock (s_ojbLockThis)
+            lock (s_objLockThis)
             {
                 // Before Init has opened a file, or after Finish, entries are dropped without error.
                 if (s_swLog == null)
@@ -106,7 +106,7 @@ namespace IE_Connector.Log
         /// <param name="sMsg">로그 내용</param>
         public static void Log(string sMsg)
         {
-            lock (s_ojbLockThis)
+            lock (s_objLockThis)
             {
                 if (s_swLog == null)
                 {
@@ -125,7 +125,7 @@ namespace IE_Connector.Log
         /// <param name="oMsg">로그 내용</param>
         public static void Log(string format, params object[] oMsg)
         {
-            lock (s_ojbLockThis)
+            lock (s_objLockThis)
             {
                 if (s_swLog == null)
                 {
@@ -144,7 +144,7 @@ namespace IE_Connector.Log
         /// </summary>
         private static void MakeTodayLog(object objParam)
         {
-            lock (s_ojbLockThis)
+            lock (s_objLockThis)
             {
                 DateTime dtNow = DateTime.Now;
 

@@ -19,7 +19,7 @@ namespace IE_Connector.Plugin.NodeNavigator
         public event SelectElementHandler SelectElement;
 
         private IHTMLElement m_eleSaved = null;
-        private Object m_objSevedColor = null;
+        private Object m_objSavedColor = null;
         // Counts GenerateTree calls; a posted rebuild runs only if no later call has been made.
         private int m_iTreeCall = 0;
 
@@ -105,17 +105,17 @@ namespace IE_Connector.Plugin.NodeNavigator
             {
                 // A null saved colour is restored as an empty string, clearing the inline
                 // background.
-                if (m_objSevedColor == null)
+                if (m_objSavedColor == null)
                     m_eleSaved.style.backgroundColor = string.Empty;
                 else
-                    m_eleSaved.style.backgroundColor = m_objSevedColor;
+                    m_eleSaved.style.backgroundColor = m_objSavedColor;
             }
             if (node.AttachedElement != null)
             {
                 m_eleSaved = node.AttachedElement;
                 // The colour is saved before it is overwritten, so only the page's own value is
                 // ever restored.
-                m_objSevedColor = node.AttachedElement.style.backgroundColor;
+                m_objSavedColor = node.AttachedElement.style.backgroundColor;
                 node.AttachedElement.style.backgroundColor = Selected_Color;
             }
         }
@@ -127,10 +127,10 @@ namespace IE_Connector.Plugin.NodeNavigator
         {
             if (m_eleSaved != null)
             {
-                if (m_objSevedColor == null)
+                if (m_objSavedColor == null)
                     m_eleSaved.style.backgroundColor = string.Empty;
                 else
-                    m_eleSaved.style.backgroundColor = m_objSevedColor;
+                    m_eleSaved.style.backgroundColor = m_objSavedColor;
             }
         }
 

@@ -25,7 +25,7 @@ namespace IE_Connector.Lib
 
 
         private Font m_msgFont;
-        private StringFormat m_msgFlag;
+        private StringFormat m_msgFormat;
         private IE_Proxy m_ieProxy;
 
         private IContainer components;
@@ -45,10 +45,10 @@ namespace IE_Connector.Lib
             // Keeps the control's font family but fixes the size at 15 points bold for the waiting
             // message.
             m_msgFont = new Font(this.Font.FontFamily, 15.0F, FontStyle.Bold);
-            m_msgFlag = new System.Drawing.StringFormat();
-            m_msgFlag.Alignment = System.Drawing.StringAlignment.Center;
-            m_msgFlag.LineAlignment = System.Drawing.StringAlignment.Center;
-            m_msgFlag.FormatFlags = StringFormatFlags.NoClip;
+            m_msgFormat = new System.Drawing.StringFormat();
+            m_msgFormat.Alignment = System.Drawing.StringAlignment.Center;
+            m_msgFormat.LineAlignment = System.Drawing.StringAlignment.Center;
+            m_msgFormat.FormatFlags = StringFormatFlags.NoClip;
         }
  
         public void AttachIE(IE_Proxy proxy)
@@ -104,7 +104,7 @@ namespace IE_Connector.Lib
             // Drawn on every paint, centred in the whole client area and not clipped; it is only
             // visible while palMain is hidden.
             e.Graphics.DrawString("Waiting for the IE document loaded ......", m_msgFont,
-                                    Brushes.Black, this.ClientRectangle, m_msgFlag);
+                                    Brushes.Black, this.ClientRectangle, m_msgFormat);
         }
 
         protected override void Dispose(bool disposing)
@@ -116,7 +116,7 @@ namespace IE_Connector.Lib
             if (disposing)
             {
                 m_msgFont.Dispose();
-                m_msgFlag.Dispose();
+                m_msgFormat.Dispose();
 
                 // The IE window outlives this worker, so its page events must let go of it.
                 if (m_ieProxy != null)

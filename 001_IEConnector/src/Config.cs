@@ -42,12 +42,10 @@ namespace IE_Connector
 
                 List<PluginInfo> plugins = null;
 
-                XPathNodeIterator nodeIter = null;
-                
                 // Matches add elements under a plugins element at any depth. Each match yields a
                 // PluginInfo, built fresh on every call, and a missing name or type attribute is
                 // read as an empty string.
-                nodeIter = XPathNav.Select("//plugins/add");
+                XPathNodeIterator nodeIter = XPathNav.Select("//plugins/add");
                 if (nodeIter != null)
                 {
                     plugins = new List<PluginInfo>();

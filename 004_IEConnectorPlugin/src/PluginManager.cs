@@ -51,9 +51,7 @@ namespace IE_Connector.Plugin {
 
             // With ignoreCase false the type name must match exactly; if no public constructor
             // fits objParams this throws, and a type not derived from PlugableObject yields null.
-            PlugableObject plResult = asTemp.CreateInstance(pInfo.Type, false, m_bFlag, null, objParams, null, null) as PlugableObject;
-
-            return plResult;
+            return asTemp.CreateInstance(pInfo.Type, false, m_bFlag, null, objParams, null, null) as PlugableObject;
         } // End of AcquirePlugin
 
 

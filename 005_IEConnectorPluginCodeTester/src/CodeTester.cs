@@ -34,7 +34,7 @@ namespace IE_Connector.Plugin.CodeTester
             {
                 if( elem.nodeName.Equals("HEAD") )
                 {
-                    hHead = elem as IHTMLDOMNode;
+                    hHead = elem;
                     break;
                 }
             }

@@ -35,8 +35,7 @@ namespace IE_Connector.Plugin.NodeNavigator
         private PropertyDescriptorCollection MakeClientPDC()
         {           
             
-            PropertyInfo[] pis = null;
-            pis = m_client.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);      
+            PropertyInfo[] pis = m_client.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);      
 
             List<ClientPD> lstPD = new List<ClientPD>();
             foreach(PropertyInfo pi in pis)
@@ -47,8 +46,7 @@ namespace IE_Connector.Plugin.NodeNavigator
                     lstPD.Add(new ClientPD(m_client, pi, Category_Common));
                 }
             }
-            PropertyDescriptorCollection pdc = new PropertyDescriptorCollection(lstPD.ToArray());
-            return pdc;
+            return new PropertyDescriptorCollection(lstPD.ToArray());
         }
 
 

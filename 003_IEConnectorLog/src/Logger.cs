@@ -53,8 +53,8 @@ namespace IE_Connector.Log
             MakeTodayLog(null);
             // The period is 1000*60*60*24 = 86,400,000 ms, counted from Init rather than from
             // midnight, so the switch to a new file can lag the date change by up to a day. The
-            // due time of 0 runs a check at once, which returns early because line 56 has already
-            // opened today's file.
+            // due time of 0 runs a check at once, which returns early because the call above has
+            // already opened today's file.
             s_Timer = new System.Threading.Timer(MakeTodayLog, null, 0, 1000 * 60 * 60 * 24);
         }
 

@@ -13,8 +13,7 @@ namespace IE_Connector.Plugin.NodeNavigator
     public class ClientCTD : ICustomTypeDescriptor
     {
         /// <summary>
-        /// Wraps any object so a PropertyGrid lists its readable public properties under one
-        /// category.
+        /// The one category under which the grid lists every readable public property.
         /// </summary>
         private const string Category_Common = "common";
         /// <summary>
